@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ExplosionHole_FFE : MonoBehaviour {
+
+	void Start () {
+		Destroy (gameObject, 90.0f);
+	}
+
+}
