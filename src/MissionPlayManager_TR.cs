@@ -127,7 +127,7 @@ public class MissionPlayManager_TR : MonoBehaviour {
     public Vector3 point_PlayerRally_4thCompany;
 
     MissionClientManager_TR missionClientManager;
-    MainDataManager_TR mainData;
+    MainDataManager_FFE mainData;
     CombatManager_TR combat;
 
     bool readyForReinforcement;
@@ -138,13 +138,13 @@ public class MissionPlayManager_TR : MonoBehaviour {
     void Start () 
     {
         missionClientManager = GameObject.Find("MissionClientManager_TR").GetComponent<MissionClientManager_TR>();
-        mainData = GameObject.Find("MainDataManager_TR").GetComponent<MainDataManager_TR>();
+        mainData = GameObject.Find("MainDataManager_FFE").GetComponent<MainDataManager_FFE>();
         combat = GameObject.Find("CombatManager_TR").GetComponent<CombatManager_TR>();
 
         pos_View = GameObject.Find("MissionView_TR").GetComponent<Transform>();
 
         mainData.currentMissionNum = thisMissionNum;
-        mainData.Save();
+        mainData.Save(0);
 
         mapViewSelected = true;
         selected_Company = 1;

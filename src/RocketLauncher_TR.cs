@@ -86,5 +86,6 @@ public class RocketLauncher_TR : MonoBehaviour
 
     void Update()
     {
+        Fire();
     }
 }
