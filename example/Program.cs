@@ -18,6 +18,10 @@ public static class Program
 		while ((line = Console.ReadLine()) != null)
 		{
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+			{
+				continue;
+			}
 			try
 			{
 				if (words[0] == "run" && words.Length == 2)

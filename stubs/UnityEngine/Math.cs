@@ -36,7 +36,6 @@ namespace UnityEngine
 			return a + (b - a) * t;
 		}
 
-		public override string ToString () { return $"({x:0.##}, {y:0.##}, {z:0.##})"; }
 	}
 
 	public struct Vector2
