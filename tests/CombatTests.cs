@@ -9,8 +9,6 @@ using Xunit;
 /// </summary>
 public class CombatTests : SceneTest
 {
-	static void Near(float expected, float actual, float tolerance = 0.05f) => Assert.InRange(actual, expected - tolerance, expected + tolerance);
-
 	static void Trap(bool soldier, bool tank, bool aircraft)
 	{
 		GameObject o = Object("Trap");

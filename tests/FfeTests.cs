@@ -10,10 +10,6 @@ using Xunit;
 /// </summary>
 public class FfeTests : SceneTest
 {
-	static void Near(float expected, float actual, float tolerance = 0.05f) => Assert.InRange(actual, expected - tolerance, expected + tolerance);
-
-	static string Scene => SceneManager.GetActiveScene().name;
-
 	static MainDataManager_FFE DataManager() => Object("MainDataManager_FFE").AddComponent<MainDataManager_FFE>();
 
 	[Fact]

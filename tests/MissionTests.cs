@@ -20,10 +20,6 @@ public class MissionTests : SceneTest
 
 	static Vector3 At(string name) => GameObject.Find(name).transform.position;
 
-	static void Near(float expected, float actual, float tolerance = 0.01f) => Assert.InRange(actual, expected - tolerance, expected + tolerance);
-
-	static string Scene => SceneManager.GetActiveScene().name;
-
 	[Fact]
 	public void MissionStart_SavesTheMissionAndBringsTheFourCompaniesBesideTheBase()
 	{

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -26,6 +27,10 @@ public abstract class SceneTest : IDisposable
 	}
 
 	protected string SaveFile => Path.Combine(dataPath, "playerInfo.dat");
+
+	protected static void Near(float expected, float actual, float tolerance = 0.01f) => Assert.InRange(actual, expected - tolerance, expected + tolerance);
+
+	protected static string Scene => SceneManager.GetActiveScene().name;
 
 	protected static int Count(string name) => Host.Objects.Count(o => o.name == name);
 
