@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
