@@ -20,7 +20,7 @@ public class AttachToLand_FFE : MonoBehaviour {
 			transform.position =  landPosition;
 			
 			// Turns the object so its forward axis faces along the ground normal.
-			transform.rotation = Quaternion.FromToRotation (transform.forward, landRaycastHit.normal);
+			transform.rotation = Quaternion.FromToRotation (transform.forward, landRaycastHit.normal) * transform.rotation;
 		}
 
 	}

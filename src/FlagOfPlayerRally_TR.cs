@@ -49,11 +49,15 @@ public class FlagOfPlayerRally_TR : MonoBehaviour
 						// alphaArea changes the look.
 						styleInfo.normal.textColor = new Color(255, 255, 255, alphaArea);
 						// Pulses the label: alpha falls by 0.7 per second from 1.0 and jumps back
-						// once it reaches 0.3, a cycle of about one second.
-						if (alphaArea > 0.3f)
-								alphaArea -= Time.deltaTime * 0.7f;
-						else
-								alphaArea = 1.0f;
+						// once it reaches 0.3, a cycle of about one second, stepped once a frame on
+						// its repaint.
+						if (Event.current.type == EventType.Repaint)
+						{
+								if (alphaArea > 0.3f)
+										alphaArea -= Time.deltaTime * 0.7f;
+								else
+										alphaArea = 1.0f;
+						}
 						Vector3 pos_Camera = Camera.main.WorldToScreenPoint (m_transform.position);
 						Vector3 direction = pos_View.position - m_transform.position;
 						// A non-positive dot product means the flag lies in front of the view

@@ -81,10 +81,9 @@ public class Infantry_1st_PositionFlag_FFE : MonoBehaviour {
 	
 	void Update () {
 		if (opsManager.signal_1stInfantryAllocated == 1) {
-			// Once the company is allocated, the flag is moved to its position every frame.
-			// AttachToLand then starts from that point, so the height only settles partly each
-			// frame.
-			transform.position = opsManager.selected1stInfantryPosition;
+			// Once the company is allocated, the flag is moved over its position every frame and
+			// keeps its height, which AttachToLand eases onto the ground.
+			transform.position = new Vector3 (opsManager.selected1stInfantryPosition.x, transform.position.y, opsManager.selected1stInfantryPosition.z);
 		}
 		
 		AttachToLand ();

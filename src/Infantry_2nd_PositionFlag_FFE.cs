@@ -79,10 +79,9 @@ public class Infantry_2nd_PositionFlag_FFE : MonoBehaviour {
 	
 	void Update () {
 		if (opsManager.signal_2ndInfantryAllocated == 1) {
-			// Once the company is allocated, the flag is moved to its position every frame.
-			// AttachToLand then starts from that point, so the height only settles partly each
-			// frame.
-			transform.position = opsManager.selected2ndInfantryPosition;
+			// Once the company is allocated, the flag is moved over its position every frame and
+			// keeps its height, which AttachToLand eases onto the ground.
+			transform.position = new Vector3 (opsManager.selected2ndInfantryPosition.x, transform.position.y, opsManager.selected2ndInfantryPosition.z);
 		}
 		
 		AttachToLand ();

@@ -119,8 +119,8 @@ public class MissionClientManager_TR : MonoBehaviour {
 				GUI.DrawTexture(new Rect(Screen.width * 0.5f - buttonSize * 1.5f, Screen.height * 0.1f, buttonSize * 3, buttonSize * 3), image_Defeat);
 			}
 
-			// effect for confirm button
-			if(confirmButtonEffect < 1){
+			// effect for confirm button, grown once a frame on its repaint
+			if(confirmButtonEffect < 1 && Event.current.type == EventType.Repaint){
 				// Grows from 0 to about 1 in 0.4 s at 2.5 per second, and can overshoot 1 slightly
 				// on the last step.
 				confirmButtonEffect += Time.deltaTime * 2.5f;

@@ -225,8 +225,12 @@ public class FfeTests : SceneTest
 		Land();
 		Transform crate = Object("Crate", 5, 40, 5).AddComponent<AttachToLand_FFE>().transform;
 		Transform point = Object("Point", 50, 40, 5).AddComponent<Point_FFE>().transform;
+		Transform turned = Object("Turned", -5, 40, 5).AddComponent<AttachToLand_FFE>().transform;
+		turned.rotation = Quaternion.Euler(0, 90, 0);
 		Host.Frame(0.02f);
 		Near(0, crate.position.y);
+		Near(1, turned.forward.y);
+		Near(-1, turned.right.z);
 		Near(36, point.position.y);
 
 		crate.position = new Vector3(5, 10, 5);

@@ -35,6 +35,16 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType { Repaint }
+
+	// The stand-in runs OnGUI once a frame, and that one pass is the frame's repaint.
+	public class Event
+	{
+		public static Event current { get; } = new Event ();
+
+		public EventType type { get { return EventType.Repaint; } }
+	}
+
 	public static class GUI
 	{
 		internal static readonly List<string> lines = new List<string> ();
